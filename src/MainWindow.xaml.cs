@@ -60,7 +60,7 @@ namespace WpfApplication1
 
             wc.DownloadStringCompleted += new DownloadStringCompletedEventHandler(this.wc_DownloadStringCompleted);
 
-            wc.DownloadStringAsync(new Uri("http://channel.example/TileNotification_NET/SaveData/channelUri.txt", UriKind.Absolute));
+            wc.DownloadStringAsync(new Uri(MySettings.Default.ChannelFileUri, UriKind.Absolute));
         }
 
         private void Button1_Click(object sender, RoutedEventArgs e)

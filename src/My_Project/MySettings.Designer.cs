@@ -22,5 +22,14 @@ namespace WpfApplication1.My
                 return defaultInstance;
 			}
 		}
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://channel.example/TileNotification_NET/SaveData/channelUri.txt")]
+        public string ChannelFileUri {
+            get {
+                return ((string)(this["ChannelFileUri"]));
+            }
+        }
 	}
 }
