@@ -103,6 +103,14 @@ namespace WpfApplication1
             requestStream.Write(notificationMessage, 0, notificationMessage.Length);
 
             requestStream.Close();
+
+            try {
+                httpWebRequest.GetResponse().Close();
+            } catch (WebException ex) {
+                if ((ex.Response != null))
+                    ex.Response.Close();
+                MessageBox.Show(ex.Message);
+            }
         }
 
         private void wc_DownloadStringCompleted(System.Object resultSender, System.Net.DownloadStringCompletedEventArgs resultArgs)
@@ -111,6 +119,7 @@ namespace WpfApplication1
                 MessageBox.Show("Channelファイルが見つかりません");
             } else {
                 this.getUri = resultArgs.Result;
+                this.Button1.IsEnabled = true;
             }
         }
 	}

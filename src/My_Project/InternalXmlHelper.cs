@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 
@@ -95,7 +96,7 @@ namespace WpfApplication1.My
 				IEnumerable enumerable = obj as IEnumerable;
 				if ((object)enumerable != null)
 				{
-					return RemoveNamespaceAttributes(inScopePrefixes, inScopeNs, attributes, (IEnumerable)enumerable);
+					return enumerable.Cast<object>().Select(new RemoveNamespaceAttributesClosure(inScopePrefixes, inScopeNs, attributes).ProcessObject);
 				}
 			}
 			return obj;
