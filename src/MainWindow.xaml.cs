@@ -72,24 +72,19 @@ namespace WpfApplication1
             string Subtitle = this.subTitleTextBox.Text;
 
             XDocument payloadDocument = new XDocument(new XDeclaration("1.0", "utf-8", null));
-            XDocument parentDocument = payloadDocument;
             XElement notificationElement = new XElement(XName.Get("Notification", "WPNotification"));
-            notificationElement.Add(new XAttribute(XName.Get("wp", "http://www.w3.org/2000/xmlns/"), "WPNotification"));
-            XElement parentNotification = notificationElement;
+            notificationElement.Add(new XAttribute(XNamespace.Xmlns + "wp", "WPNotification"));
             XElement toastElement = new XElement(XName.Get("Toast", "WPNotification"));
-            XElement parentToast1 = toastElement;
             XElement textElement = new XElement(XName.Get("Text1", "WPNotification"));
             textElement.Add(Title);
-            ((XContainer)parentToast1).Add(textElement);
-            XElement parentToast2 = toastElement;
+            toastElement.Add(textElement);
             textElement = new XElement(XName.Get("Text2", "WPNotification"));
             textElement.Add(Subtitle);
-            ((XContainer)parentToast2).Add(textElement);
-            ((XContainer)parentNotification).Add(toastElement);
-            ((XContainer)parentDocument).Add(notificationElement);
-            XDocument sendNotificationPayload = payloadDocument;
-            XElement xElem = XElement.Parse(sendNotificationPayload.ToString());
-            byte[] notificationMessage = Encoding.UTF8.GetBytes((xElem).ToString());
+            toastElement.Add(textElement);
+            notificationElement.Add(toastElement);
+            payloadDocument.Add(notificationElement);
+            XElement xElem = XElement.Parse(payloadDocument.ToString());
+            byte[] notificationMessage = Encoding.UTF8.GetBytes(xElem.ToString());
             httpWebRequest.ContentLength = notificationMessage.Length;
             httpWebRequest.ContentType = "text/xml";
 
