@@ -20,7 +20,7 @@ namespace WpfApplication1
 
 		
     #region Fields
-		private string getUri;
+		private string channelUri;
     #endregion
 		
 		public MainWindow() : base()
@@ -28,7 +28,7 @@ namespace WpfApplication1
             this.Loaded +=this.MainWindow_Loaded;
             __ENCAddToList(this);
 
-			this.getUri = string.Empty;
+			this.channelUri = string.Empty;
             this.InitializeComponent();
 		}
 
@@ -65,7 +65,7 @@ namespace WpfApplication1
 
         private void Button1_Click(object sender, RoutedEventArgs e)
 		{
-            System.Net.HttpWebRequest httpWebRequest = ((System.Net.HttpWebRequest)(WebRequest.Create((this.getUri))));
+            System.Net.HttpWebRequest httpWebRequest = ((System.Net.HttpWebRequest)(WebRequest.Create((this.channelUri))));
 
             httpWebRequest.Method = "POST";
             string Title = this.titleTextBox.Text;
@@ -113,7 +113,7 @@ namespace WpfApplication1
             if ((resultArgs.Error != null)) {
                 MessageBox.Show("Channelファイルが見つかりません");
             } else {
-                this.getUri = resultArgs.Result;
+                this.channelUri = resultArgs.Result;
                 this.Button1.IsEnabled = true;
             }
         }
