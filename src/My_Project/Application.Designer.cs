@@ -20,7 +20,7 @@ namespace WpfApplication1.My {
             internal T GetInstance {
                 [global::System.Diagnostics.DebuggerHidden()]
                 get {
-                    if ((object)m_ThreadStaticValue == null) m_ThreadStaticValue = new T();
+                    if (m_ThreadStaticValue == null) m_ThreadStaticValue = new T();
                     return m_ThreadStaticValue;
                 }
             }

@@ -86,15 +86,15 @@ namespace WpfApplication1.My
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
 		public static object RemoveNamespaceAttributes(string[] inScopePrefixes, XNamespace[] inScopeNs, List<XAttribute> attributes, object obj)
 		{
-			if ((object)obj != null)
+			if (obj != null)
 			{
 				XElement xElement = obj as XElement;
-				if ((object)xElement != null)
+				if (xElement != null)
 				{
 					return InternalXmlHelper.RemoveNamespaceAttributes(inScopePrefixes, inScopeNs, attributes, xElement);
 				}
 				IEnumerable enumerable = obj as IEnumerable;
-				if ((object)enumerable != null)
+				if (enumerable != null)
 				{
 					return enumerable.Cast<object>().Select(new RemoveNamespaceAttributesClosure(inScopePrefixes, inScopeNs, attributes).ProcessObject);
 				}
@@ -105,7 +105,7 @@ namespace WpfApplication1.My
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
 		public static XElement RemoveNamespaceAttributes(string[] inScopePrefixes, XNamespace[] inScopeNs, List<XAttribute> attributes, XElement e)
 		{
-            if ((object)e != null) {
+            if (e != null) {
                 //'c' is a copy of the next item since some items may get deleted
                 XAttribute b = e.FirstAttribute;
                 while (b != null) {
@@ -114,9 +114,9 @@ namespace WpfApplication1.My
                     if (b.IsNamespaceDeclaration) {
                         XNamespace ns = b.Annotation<XNamespace>();
                         string prefix = b.Name.LocalName;
-                        if ((object)ns != null) {
+                        if (ns != null) {
                             if (inScopePrefixes != null && inScopeNs != null) {
-                                for (int i = 0, loopTo = inScopePrefixes.Length - 1; i <= loopTo; i++) {
+                                for (int i = 0; i < inScopePrefixes.Length; i++) {
                                     string p = inScopePrefixes[i];
                                     XNamespace n = inScopeNs[i];
                                     if (prefix.Equals(p)) {
@@ -131,11 +131,11 @@ namespace WpfApplication1.My
                             if (b != null) {
                                 // Check parent attributes for duplicates
                                 if (attributes != null) {
-                                    for (int i = 0, loopTo1 = attributes.Count - 1; i <= loopTo1; i++) {
+                                    for (int i = 0; i < attributes.Count; i++) {
                                         var att = attributes[i];
                                         string attName = att.Name.LocalName;
                                         var attNs = att.Annotation<XNamespace>();
-                                        if ((object)attNs != null) {
+                                        if (attNs != null) {
                                             if (prefix.Equals(attName)) {
                                                 if (ns == attNs)
                                                     b.Remove();
